@@ -17,6 +17,11 @@ namespace dallenia
 		public string dest_folder;
 		public ptype thisType;
 	}
+
+	/// <summary>
+	/// The agent of a folder pair, whose registry keys a backup exports; none is a plain pair.
+	/// </summary>
+	enum ptype { none, AvayaIP, Avaya1X, AvayaCommunicator, AvayaCMS }
 	
 	public class dlgFilePaths : System.Windows.Forms.Form
 	{
