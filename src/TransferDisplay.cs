@@ -1184,6 +1184,8 @@ namespace dallenia
                 p.src_folder = (String)o;
                 o = Registry.GetValue(appReg, "DestPath" + counter.ToString(), null);
                 if (o != null) { p.dest_folder = (String)o; }
+                o = Registry.GetValue(appReg, "PathType" + counter.ToString(), null);
+                if (o != null) { p.thisType = (ptype)Enum.Parse(typeof(ptype), (String)o); }
                 if (copyFolders.ContainsKey(p.src_folder) == true)
                 {
                     copyFolders[p.src_folder] = p;

@@ -458,6 +458,7 @@ namespace dallenia
 				string dpath = "DestPath" + nVal.ToString();
 				Registry.SetValue(appReg, rpath, fp.src_folder);
 				Registry.SetValue(appReg, dpath, fp.dest_folder);
+				Registry.SetValue(appReg, "PathType" + nVal.ToString(), fp.thisType.ToString());
 				nVal++;
 			}
 
