@@ -1,0 +1,63 @@
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace dallenia.Tests
+{
+    public class SkipTests : Scope
+    {
+        [Fact]
+        public void A_held_source_file_is_retried_until_Skip_is_clicked()
+        {
+            string held = Write("src/held.txt", "h");
+            Write("src/free.txt", "f");
+            Pair(Root + "/src", Root + "/bk");
+            TransferDisplay f = Open();
+            using (new FileStream(held, FileMode.Open, FileAccess.Read, FileShare.None))
+            {
+                ClickButton(f, "bt_start");
+                ToolStripItem skip = Get<ToolStripItem>(f, "skipFileSync");
+                Assert.True(Until(() => skip.Visible, 20));
+                Assert.False(Wait(f, 6));
+                skip.PerformClick();
+                Assert.True(Wait(f, 20));
+            }
+            Assert.Null(Read("bk/held.txt"));
+            Assert.Equal("f", Read("bk/free.txt"));
+        }
+
+        [Fact]
+        public void With_Damaged_Source_a_held_file_is_skipped_at_once()
+        {
+            string held = Write("src/held.txt", "h");
+            Write("src/free.txt", "f");
+            Pair(Root + "/src", Root + "/bk");
+            TransferDisplay f = Open();
+            Click(f, "damagedSourceToolStripMenuItem");
+            using (new FileStream(held, FileMode.Open, FileAccess.Read, FileShare.None))
+            {
+                ClickButton(f, "bt_start");
+                Assert.True(Wait(f, 4));
+            }
+            Assert.Null(Read("bk/held.txt"));
+            Assert.Equal("f", Read("bk/free.txt"));
+        }
+
+        [Fact]
+        public void Stop_ends_the_run_after_the_file_in_progress()
+        {
+            string held = Write("src/held.txt", "h");
+            Write("src/sub/later.txt", "l");
+            Pair(Root + "/src", Root + "/bk");
+            TransferDisplay f = Open();
+            using (new FileStream(held, FileMode.Open, FileAccess.Read, FileShare.None))
+            {
+                ClickButton(f, "bt_start");
+                Assert.True(Until(() => Get<ToolStripItem>(f, "skipFileSync").Visible, 20));
+                ClickButton(f, "bt_stop");
+                Assert.True(Wait(f, 20));
+            }
+            Assert.False(Directory.Exists(Path.Combine(Root, "bk/sub")));
+        }
+    }
+}
