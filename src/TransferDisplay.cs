@@ -444,23 +444,23 @@ namespace dallenia
                 statStrip.Text = "Scanning and cleaning up...";
                 foreach (string filePath in filePaths)
                 {
-                    tmp_last_file = filePath;
+                    tmp_last_file = DestPath;
                     if (filePath.Length > 0)
                     {
                         if (StopCopy == false)
                         {
                             if (exclusionCheck(filePath, true) == false)
                             {
-                                string src = SourcePath, dest = SourcePath;
+                                string src = filePath, dest = SourcePath;
                                 file = filePath;
                                
                                 if (tmp_last_file.StartsWith("\\"))
                                 {
-                                    tmp_last_file = src.Substring(1);
+                                    tmp_last_file = tmp_last_file.Substring(1);
                                 }
                                 if (tmp_last_file.Contains(":"))
                                 {
-                                    tmp_last_file = DestPath.Substring(SourcePath.IndexOf(":") + 1);
+                                    tmp_last_file = DestPath.Substring(DestPath.IndexOf(":") + 1);
                                 }
                                 if (src.StartsWith("\\"))
                                 {
@@ -591,7 +591,7 @@ namespace dallenia
                 statStrip.Text = "Scanning and restoring...";
                 foreach (string filePath in filePaths)
                 {
-                    tmp_last_file = filePath;
+                    tmp_last_file = DestPath;
                     if (filePath.Length > 0)
                     {
                         if (StopCopy == false)
@@ -599,15 +599,15 @@ namespace dallenia
                             if (exclusionCheck(filePath, true) == false)
                             {
                                 result_data.total_items++;
-                                string src = SourcePath, dest = SourcePath;
+                                string src = filePath, dest = SourcePath;
                                 file = filePath;
                                 if (tmp_last_file.StartsWith("\\"))
                                 {
-                                    tmp_last_file = src.Substring(1);
+                                    tmp_last_file = tmp_last_file.Substring(1);
                                 }
                                 if (tmp_last_file.Contains(":"))
                                 {
-                                    tmp_last_file = DestPath.Substring(SourcePath.IndexOf(":") + 1);
+                                    tmp_last_file = DestPath.Substring(DestPath.IndexOf(":") + 1);
                                 }
                                 if (src.StartsWith("\\"))
                                 {
