@@ -19,7 +19,7 @@ namespace dallenia.Tests
     public abstract class Scope : IDisposable
     {
         protected const string AppReg = "HKEY_CURRENT_USER\\Software\\BriviFen\\FileSyncronizer";
-        const string AppRegPath = "Software\\BriviFen\\FileSyncronizer";
+        protected const string AppRegPath = "Software\\BriviFen\\FileSyncronizer";
         readonly List<Tuple<string, object, RegistryValueKind>> saved = new List<Tuple<string, object, RegistryValueKind>>();
         readonly string oldDirectory = Environment.CurrentDirectory;
         protected readonly string Root = Path.Combine(Path.GetTempPath(), "dallenia-" + Guid.NewGuid().ToString("N"));

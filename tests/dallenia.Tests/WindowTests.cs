@@ -1,0 +1,172 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+namespace dallenia.Tests
+{
+    public class WindowTests : Scope
+    {
+        [Fact]
+        public void Paths_Add_Update_Remove_and_Apply_reach_the_registry()
+        {
+            Pair(Root + "/one", Root + "/bk1", "AvayaCMS");
+            Pair(Root + "/two", Root + "/bk2");
+            TransferDisplay f = Open();
+            Click(f, "directlyUpdatePathsToolStripMenuItem");
+            dlgFilePaths d = Window<dlgFilePaths>();
+            Button add = Get<Button>(d, "bt_add");
+            ListBox list = Get<ListBox>(d, "copyFolders");
+            TextBox source = Get<TextBox>(d, "tb_sourcepath"), drive = Get<TextBox>(d, "tb_destinationdrive"), path = Get<TextBox>(d, "tb_destinationpath");
+
+            Assert.False(add.Enabled);
+            source.Text = Root + "/three";
+            drive.Text = Root + "/";
+            path.Text = "bk3";
+            ClickButton(d, "bt_add");
+            list.SelectedIndex = list.Items.Cast<string>().ToList().FindIndex(s => s.StartsWith(Root + "/one{"));
+            drive.Text = Root + "/";
+            path.Text = "bk1new";
+            ClickButton(d, "bt_update");
+            list.SelectedIndex = list.Items.Cast<string>().ToList().FindIndex(s => s.StartsWith(Root + "/two{"));
+            ClickButton(d, "bt_remove");
+            ClickButton(d, "bt_apply");
+
+            TransferDisplay g = new TransferDisplay();
+            Assert.Equal(new[] { Root + "/one", Root + "/three" }, g.copyFolders.Keys.Cast<string>().OrderBy(s => s));
+            Assert.Equal(Root + "/bk1new", ((FolderPath)g.copyFolders[Root + "/one"]).dest_folder);
+            Assert.Equal(Root + "/bk3", ((FolderPath)g.copyFolders[Root + "/three"]).dest_folder);
+            Assert.Null(Registry.GetValue(AppReg, "SourcePath2", null));
+        }
+
+        [Fact]
+        public void Paths_Apply_keeps_each_pairs_agent_type_when_it_renumbers_them()
+        {
+            Pair(Root + "/one", Root + "/bk1");
+            Pair(Root + "/two", Root + "/bk2", "Avaya1X");
+            TransferDisplay f = Open();
+            Click(f, "directlyUpdatePathsToolStripMenuItem");
+            dlgFilePaths d = Window<dlgFilePaths>();
+            ListBox list = Get<ListBox>(d, "copyFolders");
+            list.SelectedIndex = list.Items.Cast<string>().ToList().FindIndex(s => s.StartsWith(Root + "/one{"));
+            ClickButton(d, "bt_remove");
+            ClickButton(d, "bt_apply");
+
+            Assert.Equal(Root + "/two", Registry.GetValue(AppReg, "SourcePath0", null));
+            Assert.Equal(ptype.Avaya1X, ((FolderPath)new TransferDisplay().copyFolders[Root + "/two"]).thisType);
+        }
+
+        [Fact]
+        public void Backup_Selection_stores_checked_sets_after_the_stored_pairs_and_skips_a_stored_source()
+        {
+            string docs = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+            string appData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            Pair(Root + "/other", Root + "/bk");
+            Pair(docs, Root + "/docs");
+            TransferDisplay f = Open();
+            Click(f, "pathsToolStripMenuItem");
+            frmBackupSelector s = Window<frmBackupSelector>();
+            Get<CheckBox>(s, "cb_documents").Checked = true;
+            Get<CheckBox>(s, "cb_avayaCMS").Checked = true;
+            Get<TextBox>(s, "tb_destinationroot").Text = Root + "/backup";
+            ClickButton(s, "bt_apply");
+
+            Assert.Equal(Root + "/docs", Registry.GetValue(AppReg, "DestPath1", null));
+            Assert.Equal(appData + "\\Avaya\\Supervisor", Registry.GetValue(AppReg, "SourcePath2", null));
+            Assert.Equal(Root + "/backup\\AvayaCMS", Registry.GetValue(AppReg, "DestPath2", null));
+            Assert.Equal("AvayaCMS", Registry.GetValue(AppReg, "PathType2", null));
+            Assert.Null(Registry.GetValue(AppReg, "SourcePath3", null));
+            ClickButton(s, "bt_done");
+            Assert.True(s.IsDisposed);
+        }
+
+        [Fact]
+        public void Backup_of_an_agent_pair_writes_that_agents_reg_file()
+        {
+            const string agent = "Software\\Avaya\\Supervisor";
+            string key = agent + "\\dallenia-test-" + Guid.NewGuid().ToString("N");
+            string made = Registry.CurrentUser.OpenSubKey("Software\\Avaya") == null ? "Software\\Avaya"
+                : Registry.CurrentUser.OpenSubKey(agent) == null ? agent : key;
+            try
+            {
+                using (RegistryKey k = Registry.CurrentUser.CreateSubKey(key))
+                {
+                    k.SetValue("Name", "agent one");
+                    k.SetValue("Port", 255, RegistryValueKind.DWord);
+                }
+                Write("src/cms.txt", "c");
+                Pair(Root + "/src", Root + "/bk", "AvayaCMS");
+                TransferDisplay f = Open();
+                ClickButton(f, "bt_start");
+                Assert.True(Wait(f));
+
+                string reg = Read("bk/AvayaCMS.reg");
+                Assert.StartsWith("Windows Registry Editor Version 5.00", reg);
+                Assert.Contains("[HKEY_CURRENT_USER\\" + key + "]", reg, StringComparison.OrdinalIgnoreCase);
+                Assert.Contains("\"Name\"=\"agent one\"", reg);
+                Assert.Contains("\"Port\"=DWORD:000000FF", reg);
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(made);
+            }
+        }
+
+        [Fact]
+        public void Results_shows_the_counters_of_the_last_run()
+        {
+            Write("src/a.txt", "a");
+            Write("src/b.txt", "b");
+            Pair(Root + "/src", Root + "/bk");
+            TransferDisplay f = Open();
+            ClickButton(f, "bt_start");
+            Assert.True(Wait(f));
+
+            Click(f, "resultStripMenuItem1");
+            frmResult r = Window<frmResult>();
+            Assert.Equal("2", Get<Label>(r, "val_items").Text);
+            Assert.Equal("2", Get<Label>(r, "val_updated").Text);
+            Assert.Equal("2", Get<Label>(r, "val_missingdest").Text);
+            Assert.Equal("0", Get<Label>(r, "val_removed").Text);
+            Assert.Equal("Missing destination", Get<Label>(r, "lbl_missingdest").Text);
+        }
+
+        [Fact]
+        public void About_shows_the_four_part_version_and_closes_on_a_click()
+        {
+            TransferDisplay f = Open();
+            Click(f, "aboutToolStripMenuItem");
+            frmAbout a = Window<frmAbout>();
+            Assert.Equal("version 1.0.0 revision 0", Get<Label>(a, "lblProgram").Text);
+            Assert.False(File.Exists("ErrorReport.txt"));
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(a, new object[] { EventArgs.Empty });
+            Assert.True(a.IsDisposed);
+        }
+
+        [Fact]
+        public void With_now_set_the_program_backs_up_at_load_and_exits()
+        {
+            string built = AppDomain.CurrentDomain.BaseDirectory;
+            string bin = Path.Combine(Root, "bin");
+            Directory.CreateDirectory(bin);
+            foreach (string file in Directory.GetFiles(built, "*.dll").Concat(new[] { Path.Combine(built, "dallenia.exe") }))
+                File.Copy(file, Path.Combine(bin, Path.GetFileName(file)));
+            string config = File.ReadAllText(Path.Combine(built, "dallenia.exe.config"));
+            File.WriteAllText(Path.Combine(bin, "dallenia.exe.config"), config.Replace("<value>False</value>", "<value>True</value>"));
+            Write("src/sub/a.txt", "a");
+            Pair(Root + "/src", Root + "/bk");
+            Registry.CurrentUser.OpenSubKey(AppRegPath).Flush();
+
+            using (Process p = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "dallenia.exe") + "\"") { UseShellExecute = false, WorkingDirectory = Root }))
+            {
+                bool exited = p.WaitForExit(60000);
+                if (!exited) p.Kill();
+                Assert.True(exited);
+            }
+            Assert.Equal("a", Read("bk/sub/a.txt"));
+        }
+    }
+}
