@@ -1132,7 +1132,8 @@ namespace dallenia
             StopCopy = true;
             if (fcopy != null)
             {
-                fcopy.Join();
+                // The worker sets its texts through Invoke, so messages are handled while waiting.
+                while (!fcopy.Join(100)) { Application.DoEvents(); }
             }      
             Application.Exit();
             

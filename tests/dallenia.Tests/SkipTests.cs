@@ -59,5 +59,21 @@ namespace dallenia.Tests
             }
             Assert.False(Directory.Exists(Path.Combine(Root, "bk/sub")));
         }
+
+        [Fact]
+        public void Close_ends_a_run_in_progress_and_closes_the_window()
+        {
+            string held = Write("src/held.txt", "h");
+            Pair(Root + "/src", Root + "/bk");
+            TransferDisplay f = Open();
+            using (new FileStream(held, FileMode.Open, FileAccess.Read, FileShare.None))
+            {
+                ClickButton(f, "bt_start");
+                Assert.True(Until(() => Get<ToolStripItem>(f, "skipFileSync").Visible, 20));
+                ClickButton(f, "bt_exit");
+            }
+            Assert.False(Get<System.Threading.Thread>(f, "fcopy").IsAlive);
+            Assert.False(f.Visible);
+        }
     }
 }
