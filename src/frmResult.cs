@@ -101,7 +101,7 @@ namespace dallenia
 			// val_items
 			// 
 			this.val_items.AutoSize = true;
-			this.val_items.Location = new System.Drawing.Point(130, 12);
+			this.val_items.Location = new System.Drawing.Point(150, 12);
 			this.val_items.Name = "val_items";
 			this.val_items.TabIndex = 1;
 			this.val_items.Text = "0";
@@ -117,7 +117,7 @@ namespace dallenia
 			// val_updated
 			// 
 			this.val_updated.AutoSize = true;
-			this.val_updated.Location = new System.Drawing.Point(130, 34);
+			this.val_updated.Location = new System.Drawing.Point(150, 34);
 			this.val_updated.Name = "val_updated";
 			this.val_updated.TabIndex = 3;
 			this.val_updated.Text = "0";
@@ -133,7 +133,7 @@ namespace dallenia
 			// val_older
 			// 
 			this.val_older.AutoSize = true;
-			this.val_older.Location = new System.Drawing.Point(130, 56);
+			this.val_older.Location = new System.Drawing.Point(150, 56);
 			this.val_older.Name = "val_older";
 			this.val_older.TabIndex = 5;
 			this.val_older.Text = "0";
@@ -149,7 +149,7 @@ namespace dallenia
 			// val_newer
 			// 
 			this.val_newer.AutoSize = true;
-			this.val_newer.Location = new System.Drawing.Point(130, 78);
+			this.val_newer.Location = new System.Drawing.Point(150, 78);
 			this.val_newer.Name = "val_newer";
 			this.val_newer.TabIndex = 7;
 			this.val_newer.Text = "0";
@@ -165,7 +165,7 @@ namespace dallenia
 			// val_missingdest
 			// 
 			this.val_missingdest.AutoSize = true;
-			this.val_missingdest.Location = new System.Drawing.Point(130, 100);
+			this.val_missingdest.Location = new System.Drawing.Point(150, 100);
 			this.val_missingdest.Name = "val_missingdest";
 			this.val_missingdest.TabIndex = 9;
 			this.val_missingdest.Text = "0";
@@ -181,7 +181,7 @@ namespace dallenia
 			// val_missingsrc
 			// 
 			this.val_missingsrc.AutoSize = true;
-			this.val_missingsrc.Location = new System.Drawing.Point(130, 122);
+			this.val_missingsrc.Location = new System.Drawing.Point(150, 122);
 			this.val_missingsrc.Name = "val_missingsrc";
 			this.val_missingsrc.TabIndex = 11;
 			this.val_missingsrc.Text = "0";
@@ -197,7 +197,7 @@ namespace dallenia
 			// val_invalid
 			// 
 			this.val_invalid.AutoSize = true;
-			this.val_invalid.Location = new System.Drawing.Point(130, 144);
+			this.val_invalid.Location = new System.Drawing.Point(150, 144);
 			this.val_invalid.Name = "val_invalid";
 			this.val_invalid.TabIndex = 13;
 			this.val_invalid.Text = "0";
@@ -213,7 +213,7 @@ namespace dallenia
 			// val_removed
 			// 
 			this.val_removed.AutoSize = true;
-			this.val_removed.Location = new System.Drawing.Point(130, 166);
+			this.val_removed.Location = new System.Drawing.Point(150, 166);
 			this.val_removed.Name = "val_removed";
 			this.val_removed.TabIndex = 15;
 			this.val_removed.Text = "0";
