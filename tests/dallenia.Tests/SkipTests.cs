@@ -6,6 +6,15 @@ namespace dallenia.Tests
 {
     public class SkipTests : Scope
     {
+        /// <summary>Holds the file unshared, starts a backup and waits until it retries the file.</summary>
+        static FileStream RetryingOn(TransferDisplay f, string held)
+        {
+            FileStream hold = new FileStream(held, FileMode.Open, FileAccess.Read, FileShare.None);
+            ClickButton(f, "bt_start");
+            Assert.True(Until(() => Get<ToolStripItem>(f, "skipFileSync").Visible, 20));
+            return hold;
+        }
+
         [Fact]
         public void A_held_source_file_is_retried_until_Skip_is_clicked()
         {
@@ -13,13 +22,10 @@ namespace dallenia.Tests
             Write("src/free.txt", "f");
             Pair(Root + "/src", Root + "/bk");
             TransferDisplay f = Open();
-            using (new FileStream(held, FileMode.Open, FileAccess.Read, FileShare.None))
+            using (RetryingOn(f, held))
             {
-                ClickButton(f, "bt_start");
-                ToolStripItem skip = Get<ToolStripItem>(f, "skipFileSync");
-                Assert.True(Until(() => skip.Visible, 20));
                 Assert.False(Wait(f, 6));
-                skip.PerformClick();
+                Click(f, "skipFileSync");
                 Assert.True(Wait(f, 20));
             }
             Assert.Null(Read("bk/held.txt"));
@@ -50,10 +56,8 @@ namespace dallenia.Tests
             Write("src/sub/later.txt", "l");
             Pair(Root + "/src", Root + "/bk");
             TransferDisplay f = Open();
-            using (new FileStream(held, FileMode.Open, FileAccess.Read, FileShare.None))
+            using (RetryingOn(f, held))
             {
-                ClickButton(f, "bt_start");
-                Assert.True(Until(() => Get<ToolStripItem>(f, "skipFileSync").Visible, 20));
                 ClickButton(f, "bt_stop");
                 Assert.True(Wait(f, 20));
             }
@@ -66,10 +70,8 @@ namespace dallenia.Tests
             string held = Write("src/held.txt", "h");
             Pair(Root + "/src", Root + "/bk");
             TransferDisplay f = Open();
-            using (new FileStream(held, FileMode.Open, FileAccess.Read, FileShare.None))
+            using (RetryingOn(f, held))
             {
-                ClickButton(f, "bt_start");
-                Assert.True(Until(() => Get<ToolStripItem>(f, "skipFileSync").Visible, 20));
                 ClickButton(f, "bt_exit");
             }
             Assert.False(Get<System.Threading.Thread>(f, "fcopy").IsAlive);

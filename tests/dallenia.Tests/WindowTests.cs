@@ -10,6 +10,11 @@ namespace dallenia.Tests
 {
     public class WindowTests : Scope
     {
+        static void Select(ListBox list, string source)
+        {
+            list.SelectedIndex = list.Items.Cast<string>().ToList().FindIndex(s => s.StartsWith(source + "{"));
+        }
+
         [Fact]
         public void Paths_Add_Update_Remove_and_Apply_reach_the_registry()
         {
@@ -27,11 +32,11 @@ namespace dallenia.Tests
             drive.Text = Root + "/";
             path.Text = "bk3";
             ClickButton(d, "bt_add");
-            list.SelectedIndex = list.Items.Cast<string>().ToList().FindIndex(s => s.StartsWith(Root + "/one{"));
+            Select(list, Root + "/one");
             drive.Text = Root + "/";
             path.Text = "bk1new";
             ClickButton(d, "bt_update");
-            list.SelectedIndex = list.Items.Cast<string>().ToList().FindIndex(s => s.StartsWith(Root + "/two{"));
+            Select(list, Root + "/two");
             ClickButton(d, "bt_remove");
             ClickButton(d, "bt_apply");
 
@@ -51,7 +56,7 @@ namespace dallenia.Tests
             Click(f, "directlyUpdatePathsToolStripMenuItem");
             dlgFilePaths d = Window<dlgFilePaths>();
             ListBox list = Get<ListBox>(d, "copyFolders");
-            list.SelectedIndex = list.Items.Cast<string>().ToList().FindIndex(s => s.StartsWith(Root + "/one{"));
+            Select(list, Root + "/one");
             ClickButton(d, "bt_remove");
             ClickButton(d, "bt_apply");
 
