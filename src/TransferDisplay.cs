@@ -1160,9 +1160,7 @@ namespace dallenia
             frmBackupSelector f = new frmBackupSelector();
             f.appReg = appReg;
             f.appRegPath = appRegPath;
-            // Show returns at once, so the reload below sees the registry as it was before any
-            // edits in the dialog.
-            f.Show();
+            f.ShowDialog();
             GetRegPaths();
         }
 

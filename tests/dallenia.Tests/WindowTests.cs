@@ -65,27 +65,43 @@ namespace dallenia.Tests
         }
 
         [Fact]
-        public void Backup_Selection_stores_checked_sets_after_the_stored_pairs_and_skips_a_stored_source()
+        public void Backup_Selection_stores_checked_sets_after_the_stored_pairs_skips_a_stored_source_and_the_window_backs_them_up()
         {
-            string docs = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
-            string appData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            Pair(Root + "/other", Root + "/bk");
-            Pair(docs, Root + "/docs");
-            TransferDisplay f = Open();
-            Click(f, "pathsToolStripMenuItem");
-            frmBackupSelector s = Window<frmBackupSelector>();
-            Get<CheckBox>(s, "cb_documents").Checked = true;
-            Get<CheckBox>(s, "cb_avayaCMS").Checked = true;
-            Get<TextBox>(s, "tb_destinationroot").Text = Root + "/backup";
-            ClickButton(s, "bt_apply");
+            string oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Root + "/config");
+            try
+            {
+                Write("config/Avaya/Avaya IP Agent/ip.txt", "i");
+                Pair(Root + "/other", Root + "/bk");
+                Pair(Root + "/config\\Avaya\\Supervisor", Root + "/cms");
+                TransferDisplay f = Open();
+                object[] stored = null;
+                Timer t = new Timer { Interval = 50 };
+                t.Tick += delegate
+                {
+                    frmBackupSelector s = Application.OpenForms.OfType<frmBackupSelector>().FirstOrDefault();
+                    if (s == null) return;
+                    t.Stop();
+                    Get<CheckBox>(s, "cb_avayaIP").Checked = true;
+                    Get<CheckBox>(s, "cb_avayaCMS").Checked = true;
+                    Get<TextBox>(s, "tb_destinationroot").Text = Root + "/backup";
+                    ClickButton(s, "bt_apply");
+                    stored = new[] { "DestPath1", "SourcePath2", "DestPath2", "PathType2", "SourcePath3" }.Select(n => Registry.GetValue(AppReg, n, null)).ToArray();
+                    ClickButton(s, "bt_done");
+                };
+                t.Start();
+                Click(f, "pathsToolStripMenuItem");
+                t.Dispose();
 
-            Assert.Equal(Root + "/docs", Registry.GetValue(AppReg, "DestPath1", null));
-            Assert.Equal(appData + "\\Avaya\\Supervisor", Registry.GetValue(AppReg, "SourcePath2", null));
-            Assert.Equal(Root + "/backup\\AvayaCMS", Registry.GetValue(AppReg, "DestPath2", null));
-            Assert.Equal("AvayaCMS", Registry.GetValue(AppReg, "PathType2", null));
-            Assert.Null(Registry.GetValue(AppReg, "SourcePath3", null));
-            ClickButton(s, "bt_done");
-            Assert.True(s.IsDisposed);
+                Assert.Equal(new object[] { Root + "/cms", Root + "/config\\Avaya\\Avaya IP Agent", Root + "/backup\\AvayaIP", "AvayaIP", null }, stored);
+                ClickButton(f, "bt_start");
+                Assert.True(Wait(f));
+                Assert.Equal("i", Read("backup/AvayaIP/ip.txt"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
+            }
         }
 
         [Fact]
