@@ -416,8 +416,9 @@ namespace dallenia
 				{
 					// The entry is re-keyed under the current source text, so editing the source
 					// moves the entry to a new key.
-					copyFolders_.Remove(s);
 					FolderPath fp = new FolderPath();
+					fp.thisType = ((FolderPath)copyFolders_[s]).thisType;
+					copyFolders_.Remove(s);
 					fp.src_folder = tb_sourcepath.Text;
 					fp.dest_folder = tb_destinationdrive.Text + tb_destinationpath.Text;
 					copyFolders_.Add(fp.src_folder, fp);

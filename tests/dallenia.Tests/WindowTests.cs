@@ -48,7 +48,7 @@ namespace dallenia.Tests
         }
 
         [Fact]
-        public void Paths_Apply_keeps_each_pairs_agent_type_when_it_renumbers_them()
+        public void Paths_Apply_keeps_each_pairs_agent_type_when_it_renumbers_or_updates_them()
         {
             Pair(Root + "/one", Root + "/bk1");
             Pair(Root + "/two", Root + "/bk2", "Avaya1X");
@@ -58,10 +58,15 @@ namespace dallenia.Tests
             ListBox list = Get<ListBox>(d, "copyFolders");
             Select(list, Root + "/one");
             ClickButton(d, "bt_remove");
+            Select(list, Root + "/two");
+            Get<TextBox>(d, "tb_destinationdrive").Text = Root + "/";
+            Get<TextBox>(d, "tb_destinationpath").Text = "bk2new";
+            ClickButton(d, "bt_update");
             ClickButton(d, "bt_apply");
 
             Assert.Equal(Root + "/two", Registry.GetValue(AppReg, "SourcePath0", null));
-            Assert.Equal(ptype.Avaya1X, ((FolderPath)new TransferDisplay().copyFolders[Root + "/two"]).thisType);
+            Assert.Equal(Root + "/bk2new", Registry.GetValue(AppReg, "DestPath0", null));
+            Assert.Equal("Avaya1X", Registry.GetValue(AppReg, "PathType0", null));
         }
 
         [Fact]
