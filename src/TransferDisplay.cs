@@ -368,7 +368,7 @@ namespace dallenia
                 RestoreFolder(DestPath);
             }
             if (bt_stop.Enabled == true) { ToggleStop(); }
-            statStrip.Text = "Done.";
+            SetStatus("Done.");
             LogOutput("> Done @ " + DateTime.Now.ToString());
         }
         
@@ -402,7 +402,7 @@ namespace dallenia
                 }
             }
             if (bt_stop.Enabled == true) { ToggleStop(); }
-            statStrip.Text = "Done.";
+            SetStatus("Done.");
             LogOutput("> Done @ " + DateTime.Now.ToString());
         }
        
@@ -441,7 +441,7 @@ namespace dallenia
             {
                 string[] filePaths = Directory.GetFiles(DestFolder);
                 
-                statStrip.Text = "Scanning and cleaning up...";
+                SetStatus("Scanning and cleaning up...");
                 foreach (string filePath in filePaths)
                 {
                     tmp_last_file = DestPath;
@@ -588,7 +588,7 @@ namespace dallenia
             try
             {
                 string[] filePaths = Directory.GetFiles(DestFolder);
-                statStrip.Text = "Scanning and restoring...";
+                SetStatus("Scanning and restoring...");
                 foreach (string filePath in filePaths)
                 {
                     tmp_last_file = DestPath;
@@ -729,7 +729,7 @@ namespace dallenia
                 string[] filePaths = Directory.GetFiles(SourceFolder);
                 DateTime src_date;
 
-                statStrip.Text = "Scanning...";
+                SetStatus("Scanning...");
                 foreach (string filePath in filePaths )
                 {
                     perform = true;
@@ -1109,6 +1109,19 @@ namespace dallenia
             else
             {
                 this.errorReport.Text = error;
+            }
+        }
+
+        private void SetStatus(string status)
+        {
+            if (this.field_to.InvokeRequired)
+            {
+                SetTextCallback d = new SetTextCallback(SetStatus);
+                this.Invoke(d, new object[] { status });
+            }
+            else
+            {
+                this.statStrip.Text = status;
             }
         }
 
