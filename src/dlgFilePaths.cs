@@ -333,15 +333,15 @@ namespace dallenia
 		}
 
 		/// <summary>
-		/// Returns the text before the first '{', which is the source path. Without a '{' it
+		/// Returns the text before the first "{ to }", which is the source path. Without it it
 		/// returns "", and no stored key matches that.
 		/// </summary>
 		private string extractKey(string data)
 		{
 			string retval = "";
 
-			if (data.Contains('{'))
-				retval = data.Substring(0, data.IndexOf('{'));
+			if (data.Contains("{ to }"))
+				retval = data.Substring(0, data.IndexOf("{ to }"));
 			
 			return retval;
 		}
@@ -412,7 +412,8 @@ namespace dallenia
 			if (copyFolders.SelectedIndex > -1)
 			{
 				string s = extractKey(copyFolders.Items[copyFolders.SelectedIndex].ToString());
-				if (copyFolders_.ContainsKey(s))
+				// A source that another entry already has is ignored, as Add ignores it.
+				if (copyFolders_.ContainsKey(s) && (s == tb_sourcepath.Text || !copyFolders_.ContainsKey(tb_sourcepath.Text)))
 				{
 					// The entry is re-keyed under the current source text, so editing the source
 					// moves the entry to a new key.
@@ -478,6 +479,7 @@ namespace dallenia
 					nVal++;
 				}		
 			}
+			if (rkey != null) { rkey.Close(); }
 		}
 
 		private void bt_srcSel_Click(object sender, EventArgs e)
@@ -515,7 +517,14 @@ namespace dallenia
 			{
 				if (folderBrowserDialog1.SelectedPath.Length > 2)
 				{
-					tb_destinationdrive.Text = folderBrowserDialog1.SelectedPath.Substring(0, 3);
+					if (folderBrowserDialog1.SelectedPath.StartsWith("H:\\HLM_backup\\"))
+					{
+						tb_destinationdrive.Text = folderBrowserDialog1.SelectedPath.Substring(0, 14);
+					}
+					else
+					{
+						tb_destinationdrive.Text = folderBrowserDialog1.SelectedPath.Substring(0, 3);
+					}
 				}
 				if (folderBrowserDialog1.SelectedPath.Length > 3)
 				{

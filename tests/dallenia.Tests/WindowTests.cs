@@ -32,6 +32,9 @@ namespace dallenia.Tests
             drive.Text = Root + "/";
             path.Text = "bk3";
             ClickButton(d, "bt_add");
+            Select(list, Root + "/two");
+            source.Text = Root + "/one";
+            ClickButton(d, "bt_update");
             Select(list, Root + "/one");
             drive.Text = Root + "/";
             path.Text = "bk1new";
@@ -39,6 +42,18 @@ namespace dallenia.Tests
             Select(list, Root + "/two");
             ClickButton(d, "bt_remove");
             ClickButton(d, "bt_apply");
+
+            Get<FolderBrowserDialog>(d, "folderBrowserDialog1").SelectedPath = "H:\\HLM_backup\\sub";
+            Timer t = new Timer { Interval = 50 };
+            t.Tick += delegate
+            {
+                Form browse = Application.OpenForms.Cast<Form>().FirstOrDefault(w => w.Text == "Browse For Folder");
+                if (browse != null) { t.Stop(); ((Button)browse.AcceptButton).PerformClick(); }
+            };
+            t.Start();
+            ClickButton(d, "bt_destSel");
+            t.Dispose();
+            Assert.Equal("H:\\HLM_backup\\sub", drive.Text + path.Text);
 
             TransferDisplay g = new TransferDisplay();
             Assert.Equal(new[] { Root + "/one", Root + "/three" }, g.copyFolders.Keys.Cast<string>().OrderBy(s => s));
