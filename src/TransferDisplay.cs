@@ -92,7 +92,8 @@ namespace dallenia
 
         /// <summary>
         /// Keyed by source folder and holding FolderPath values. Hashtable order is unspecified, so
-        /// folder pairs are processed in no fixed order, not in registry index order.
+        /// folder pairs are processed in no fixed order, not in registry index order. The runs walk
+        /// a copy of it, since File > Paths and Backup Selection may change it during a run.
         /// </summary>
         public System.Collections.Hashtable copyFolders = new System.Collections.Hashtable();
           
@@ -164,6 +165,8 @@ namespace dallenia
         /// </summary>
         private void bt_start_Click(object sender, EventArgs e)
         {
+            // A second run would share the paths and flags of the one in progress.
+            if (fcopy != null && fcopy.IsAlive) { return; }
             StopCopy = false;
             AnalyzeOnly = false;
             result_data.reset();
@@ -322,8 +325,8 @@ namespace dallenia
                             if (type == "string")
                             {
                                 results = @"""" + value_names[sub_key] + @"""" + "=";
-                                // The value is written exactly as stored, with nothing escaped.
-                                results += @"""" + theKey.GetValue(value_names[sub_key]).ToString() + @"""";
+                                // Backslashes and quotes are escaped, as .reg files expect.
+                                results += @"""" + theKey.GetValue(value_names[sub_key]).ToString().Replace("\\", "\\\\").Replace("\"", "\\\"") + @"""";
                             }
                             if (results.Length > 0) { out_file.WriteLine(results); }
                         }
@@ -341,8 +344,10 @@ namespace dallenia
                             String name = theSubKey.Name.Substring(theSubKey.Name.IndexOf('\\') + 1);
                             outputRegistryGroup(RegKey, name, out_file);
                         }
+                        theSubKey.Close();
                     }
                 }
+                theKey.Close();
             }
         }
 
@@ -356,7 +361,7 @@ namespace dallenia
             // The stop button is toggled, not set, so it is checked first. This leaves it enabled
             // while the run lasts and disabled afterwards.
             if (bt_stop.Enabled == false) { ToggleStop(); }
-            foreach (FolderPath p in copyFolders.Values)
+            foreach (FolderPath p in new System.Collections.ArrayList(copyFolders.Values))
             {
                 SourcePath = p.src_folder;
                 DestPath = p.dest_folder;
@@ -374,13 +379,14 @@ namespace dallenia
         
         /// <summary>
         /// Thread body for backup and analyse. For each pair it copies source to destination, then
-        /// removes stale backup files unless Migratory is set, then exports the registry.
+        /// removes stale backup files unless Migratory is set or the source folder is missing, then
+        /// exports the registry.
         /// </summary>
         public void CopySource() 
         {
             String tmp = "";
             if (bt_stop.Enabled == false) { ToggleStop(); }
-            foreach (FolderPath p in copyFolders.Values)
+            foreach (FolderPath p in new System.Collections.ArrayList(copyFolders.Values))
             {
                 SourcePath = p.src_folder;
                 DestPath = p.dest_folder;
@@ -390,7 +396,9 @@ namespace dallenia
                 LogOutput(tmp);
 
                 CopyFolder(SourcePath);
-                if (Migratory == false)
+                // A source folder that cannot be reached, such as an unplugged drive, would make
+                // every backup file look stale, so the backup is cleaned only when it exists.
+                if (Migratory == false && Directory.Exists(SourcePath))
                 {
                     CleanFolder(DestPath);
                 }
@@ -398,7 +406,12 @@ namespace dallenia
                 // in analyse mode.
                 if (Directory.Exists(SourcePath))
                 {
-                    RegistryBackup(DestPath, p.thisType);
+                    try { RegistryBackup(DestPath, p.thisType); }
+                    catch (Exception e)
+                    {
+                        SetError(e.Message);
+                        LogOutput("Error : " + e.Message + " @ " + DateTime.Now.ToString());
+                    }
                 }
             }
             if (bt_stop.Enabled == true) { ToggleStop(); }
@@ -535,6 +548,7 @@ namespace dallenia
                 if (file.Length > 0)
                 {
                     SetError(r.Message);
+                    LogOutput("Error : " + r.Message + " @ " + DateTime.Now.ToString());
                     Console.WriteLine("File Issue...");
                 }
             }
@@ -678,6 +692,7 @@ namespace dallenia
                 if (file.Length > 0)
                 {
                     SetError(e.Message);
+                    LogOutput("Error : " + e.Message + " @ " + DateTime.Now.ToString());
                     Console.WriteLine("File Issue...");
                 }
             }
@@ -828,11 +843,12 @@ namespace dallenia
             }
             catch (Exception e)
             {
-                // Errors from the file pass are shown but not logged, and the remaining files in
-                // this folder are skipped.
+                // Errors from the file pass are shown and logged, and the remaining files in this
+                // folder are skipped.
                 if (file.Length > 0) 
                 {
                     SetError(e.Message);
+                    LogOutput("Error : " + e.Message + " @ " + DateTime.Now.ToString());
                     Console.WriteLine("File Issue...");
                 }
             }
@@ -912,8 +928,8 @@ namespace dallenia
         /// <summary>
         /// Copies one file, overwriting the target and creating its folder first. It returns true
         /// only when the copy succeeds. An IOException, such as a locked file, is retried every 5
-        /// seconds until Skip, Stop or DamagedSource ends the wait. Other exceptions give up on the
-        /// file at once.
+        /// seconds until Skip, Stop or DamagedSource ends the wait. Other exceptions, and those for
+        /// a missing file or a full disk, give up on the file at once.
         /// </summary>
         bool SafeCopy(string src_file, string dest_file)
         {
@@ -954,14 +970,18 @@ namespace dallenia
                     SetError(e.Message);
                     LogOutput(e.ToString() + " : " + e.Message + " @ " + DateTime.Now.ToString());
                     SetProgress("");
-                    if (DamagedSource == false)
+                    // A missing file or a full disk (Windows error 112 or 39, errno 28 under Mono)
+                    // does not clear up by waiting, so it is given up at once.
+                    bool lasting = e is FileNotFoundException || e is DirectoryNotFoundException || e.HResult == 28
+                        || e.HResult == unchecked((int)0x80070070) || e.HResult == unchecked((int)0x80070027);
+                    if (DamagedSource == false && lasting == false)
                     {
-                        skipFileSync.Visible = true;
+                        SetSkipVisible(true);
                         // Sleeps on the worker thread. The form stays responsive so the skip link
                         // can be clicked.
                         System.Threading.Thread.Sleep(5000);
                     }
-                    if (DamagedSource == true || StopCopy == true || skipFile == true)
+                    if (DamagedSource == true || StopCopy == true || skipFile == true || lasting == true)
                     {
                         SetProgress("in progress...Skipping file...");
                         break;
@@ -990,7 +1010,7 @@ namespace dallenia
             // Cleared for every file so that a skip meant for one file does not carry over to the
             // next.
             skipFile = false;
-            skipFileSync.Visible = false;
+            SetSkipVisible(false);
             SetProgress("");
 
             return return_status;
@@ -1109,6 +1129,20 @@ namespace dallenia
             else
             {
                 this.errorReport.Text = error;
+            }
+        }
+
+        private delegate void SetVisibleCallback(bool visible);
+        private void SetSkipVisible(bool visible)
+        {
+            if (this.field_to.InvokeRequired)
+            {
+                SetVisibleCallback d = new SetVisibleCallback(SetSkipVisible);
+                this.Invoke(d, new object[] { visible });
+            }
+            else
+            {
+                this.skipFileSync.Visible = visible;
             }
         }
 
@@ -1303,6 +1337,8 @@ namespace dallenia
 
         private void bt_compare_Click(object sender, EventArgs e)
         {
+            // A second run would share the paths and flags of the one in progress.
+            if (fcopy != null && fcopy.IsAlive) { return; }
             StopCopy = false;
             AnalyzeOnly = true;
             result_data.reset();
@@ -1325,6 +1361,8 @@ namespace dallenia
 
         private void bt_restore_Click(object sender, EventArgs e)
         {
+            // A second run would share the paths and flags of the one in progress.
+            if (fcopy != null && fcopy.IsAlive) { return; }
             StopCopy = false;
             AnalyzeOnly = false;
             // The menu handler passes its own name as the sender string. That is the only way

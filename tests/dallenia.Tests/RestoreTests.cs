@@ -40,7 +40,9 @@ namespace dallenia.Tests
         {
             Write("src/a.txt", "a");
             Write("bk/gone/old.txt", "o");
+            Write("unplugged-bk/kept.txt", "k");
             Pair(Root + "/src", Root + "/bk");
+            Pair(Root + "/unplugged", Root + "/unplugged-bk");
             TransferDisplay f = Open();
 
             Click(f, "migratoryToolStripMenuItem");
@@ -54,6 +56,7 @@ namespace dallenia.Tests
             Assert.False(Directory.Exists(Path.Combine(Root, "bk/gone")));
             Assert.Equal("a", Read("bk/a.txt"));
             Assert.Equal(1, f.result_data.total_removed);
+            Assert.Equal("k", Read("unplugged-bk/kept.txt"));
         }
     }
 }

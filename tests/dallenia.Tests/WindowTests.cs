@@ -137,18 +137,24 @@ namespace dallenia.Tests
                 {
                     k.SetValue("Name", "agent one");
                     k.SetValue("Port", 255, RegistryValueKind.DWord);
+                    k.SetValue("Path", "C:\\Agent \"one\"");
                 }
                 Write("src/cms.txt", "c");
+                Write("file", "not a folder");
+                Directory.CreateDirectory(Path.Combine(Root, "src2"));
                 Pair(Root + "/src", Root + "/bk", "AvayaCMS");
+                Pair(Root + "/src2", Root + "/file/bk", "AvayaCMS");
                 TransferDisplay f = Open();
                 ClickButton(f, "bt_start");
                 Assert.True(Wait(f));
+                Assert.Equal("Done.", Get<ToolStripItem>(f, "statStrip").Text);
 
                 string reg = Read("bk/AvayaCMS.reg");
                 Assert.StartsWith("Windows Registry Editor Version 5.00", reg);
                 Assert.Contains("[HKEY_CURRENT_USER\\" + key + "]", reg, StringComparison.OrdinalIgnoreCase);
                 Assert.Contains("\"Name\"=\"agent one\"", reg);
                 Assert.Contains("\"Port\"=DWORD:000000FF", reg);
+                Assert.Contains("\"Path\"=\"C:\\\\Agent \\\"one\\\"\"", reg);
             }
             finally
             {
