@@ -31,19 +31,19 @@ namespace dallenia
 			int cursor = 0;
 			try
 			{
-				nextval = getNeutron(prodVersion, cursor);
+				nextval = getVersionPart(prodVersion, cursor);
 				cursor += (nextval.Length + 1);
 				outRetval += nextval + ".";
 
-				nextval = getNeutron(prodVersion, cursor);
+				nextval = getVersionPart(prodVersion, cursor);
 				cursor += (nextval.Length + 1);
 				outRetval += nextval + ".";
 
-				nextval = getNeutron(prodVersion, cursor);
+				nextval = getVersionPart(prodVersion, cursor);
 				cursor += (nextval.Length + 1);
 				outRetval += nextval;
 
-				nextval = getNeutron(prodVersion, cursor);
+				nextval = getVersionPart(prodVersion, cursor);
 				cursor += (nextval.Length);
 				outRetval += " revision " + nextval;
 			}
@@ -59,22 +59,22 @@ namespace dallenia
 		/// Reads from cpos up to a '.', a NUL or the end of the array, and returns that segment.
 		/// The buffer is the size of the input, so any segment fits.
 		/// </summary>
-		private string getNeutron(char[] _input, int cpos)
+		private string getVersionPart(char[] _input, int cpos)
 		{
 			char c;
 			int pos = cpos;
 			int ind = 0;
 			int sz = _input.Length;
-			char[] mycat = new char[sz];
+			char[] segment = new char[sz];
 			do
 			{
 				c = _input[pos++];
 				if (c == '.' || c == 0)
 					break;
-				mycat[ind++] = c;
+				segment[ind++] = c;
 			}
 			while (pos < sz);
-			return copyarray(mycat, ind);
+			return copyarray(segment, ind);
 		}
 
 		private string copyarray(char[] fromArray, int qty)
