@@ -354,7 +354,7 @@ namespace dallenia
             this.Name = "TransferDisplay";
             this.Text = "Pririro Syncronizer";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.TransferDisplay_FormClosing);
-            this.Load += new System.EventHandler(this.TransferDiplay_Load);
+            this.Load += new System.EventHandler(this.TransferDisplay_Load);
             this.statusStrip1.ResumeLayout(false);
             this.statusStrip1.PerformLayout();
             this.menuStrip1.ResumeLayout(false);

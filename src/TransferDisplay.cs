@@ -1244,7 +1244,7 @@ namespace dallenia
             }
         }
 
-        private void TransferDiplay_Load(object sender, EventArgs e)
+        private void TransferDisplay_Load(object sender, EventArgs e)
         {
             String debugMsg = "Initiallization with immediate action = " + Properties.Settings.Default["now"];
 #pragma warning disable 612, 618
@@ -1266,7 +1266,7 @@ namespace dallenia
 
         private void load_click()
         {
-            bt_start_Click("TransferDiplay_Load", null);
+            bt_start_Click("TransferDisplay_Load", null);
         }
 
         /// <summary>
