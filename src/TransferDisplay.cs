@@ -173,9 +173,7 @@ namespace dallenia
             fcopy = new Thread(new ThreadStart(this.CopySource));
             LogOutput("Starting Thread " + DateTime.Now.ToString());
             fcopy.Start();
-#pragma warning disable 612, 618
-            if ((bool)Properties.Settings.Default["now"])
-#pragma warning restore 612, 618
+            if (Properties.Settings.Default.now)
             {
                 if (fcopy != null)
                 {
@@ -1246,14 +1244,10 @@ namespace dallenia
 
         private void TransferDisplay_Load(object sender, EventArgs e)
         {
-            String debugMsg = "Initiallization with immediate action = " + Properties.Settings.Default["now"];
-#pragma warning disable 612, 618
-            // The stored setting is cast to bool, so it must hold a Boolean.
-            bool sync = (bool)Properties.Settings.Default["now"];
-#pragma warning restore 612, 618
+            String debugMsg = "Initiallization with immediate action = " + Properties.Settings.Default.now;
             Application.DoEvents();
             LogOutput(debugMsg);
-            if (sync == true)
+            if (Properties.Settings.Default.now == true)
             {
                 Show();
                 Application.DoEvents();                
@@ -1345,9 +1339,7 @@ namespace dallenia
             fcopy = new Thread(new ThreadStart(this.CopySource));
             LogOutput("Starting Thread " + DateTime.Now.ToString());
             fcopy.Start();
-#pragma warning disable 612, 618
-            if ((bool)Properties.Settings.Default["now"])
-#pragma warning restore 612, 618
+            if (Properties.Settings.Default.now)
             {
                 if (fcopy != null)
                 {
@@ -1372,9 +1364,7 @@ namespace dallenia
             fcopy = new Thread(new ThreadStart(this.RestoreSource));
             LogOutput("Starting Thread " + DateTime.Now.ToString());
             fcopy.Start();
-#pragma warning disable 612, 618
-            if ((bool)Properties.Settings.Default["now"])
-#pragma warning restore 612, 618
+            if (Properties.Settings.Default.now)
             {
                 if (fcopy != null)
                 {
