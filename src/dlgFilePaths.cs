@@ -139,7 +139,7 @@ namespace dallenia
 			this.tb_destinationdrive.Size = new System.Drawing.Size(89, 20);
 			this.tb_destinationdrive.TabIndex = 3;
 			this.tb_destinationdrive.Text = "H:\\HLM_backup\\";
-			this.tb_destinationdrive.TextChanged += new System.EventHandler(this.tb_destinationpath_TextChanged);
+			this.tb_destinationdrive.TextChanged += new System.EventHandler(this.tb_destinationdrive_TextChanged);
 			// 
 			// bt_done
 			// 
@@ -149,7 +149,7 @@ namespace dallenia
 			this.bt_done.TabIndex = 4;
 			this.bt_done.Text = "Done";
 			this.bt_done.UseVisualStyleBackColor = true;
-			this.bt_done.Click += new System.EventHandler(this.bt_cancel_Click);
+			this.bt_done.Click += new System.EventHandler(this.bt_done_Click);
 			// 
 			// copyFolders
 			// 
@@ -264,7 +264,7 @@ namespace dallenia
 		}
 		#endregion
 
-		private void bt_cancel_Click(object sender, EventArgs e)
+		private void bt_done_Click(object sender, EventArgs e)
 		{
 			this.Close();
 		}
@@ -369,7 +369,7 @@ namespace dallenia
 			}
 		}
 
-		private void tb_destinationpath_TextChanged(object sender, EventArgs e)
+		private void tb_destinationdrive_TextChanged(object sender, EventArgs e)
 		{
 			if (tb_destinationdrive.Text.Length > 0 &&
 			    tb_sourcepath.Text.Length > 0)
